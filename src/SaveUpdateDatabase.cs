@@ -1,4 +1,3 @@
-using BRIREREL.UnityDBTools;
 using UnityEngine;
 
 public class SaveUpdateDatabase

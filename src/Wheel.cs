@@ -1,10 +1,8 @@
-using GoogleMobileAds.Api;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using static UnityEngine.EventSystems.EventTrigger;
 public class Wheel : MonoBehaviour
 {
     [SerializeField] public GameObject RewardedPanel;
