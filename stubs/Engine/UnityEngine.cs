@@ -69,6 +69,9 @@ namespace UnityEngine
             copy.transform.position = position;
             return copy;
         }
+
+        /// <summary>The components of type T on the active scene's active objects, parents first.</summary>
+        public static T[] FindObjectsOfType<T>() => Scene.Active().SelectMany(o => o.GetComponents<T>()).ToArray();
     }
 
     public class Texture2D : Object
@@ -321,7 +324,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            List<MonoBehaviour> behaviours = Scene.Active().SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b.enabled).ToList();
+            List<MonoBehaviour> behaviours = Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
             {
                 b.started = true;
