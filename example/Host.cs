@@ -17,10 +17,15 @@ public static class Host
     public static void Main(string[] args)
     {
         int i = 0;
-        for (; i < args.Length && args[i].StartsWith("--"); i += 2)
+        for (; i + 1 < args.Length && args[i].StartsWith("--"); i += 2)
         {
-            Console.WriteLine("unknown option " + args[i]);
-            return;
+            if (args[i] == "--db")
+                DbBaseTransactions.DatabaseUrl = args[i + 1].TrimEnd('/') + "/";
+            else
+            {
+                Console.WriteLine("unknown option " + args[i]);
+                return;
+            }
         }
         if (i == args.Length)
         {

@@ -4,6 +4,11 @@ using System.Linq;
 
 public class DbBaseTransactions
 {
+    /// <summary>
+    /// The database's base address; every address below is built from it.
+    /// </summary>
+    public static string DatabaseUrl = "https://scores-db.example/";
+
     public DbBaseTransactions()
     {
 
@@ -13,7 +18,7 @@ public class DbBaseTransactions
     {
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Players.json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Players.json"));
 
         return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, PlayerInfoModel>>(FirebaseDatabeseProcess.responseData);
 
@@ -23,7 +28,7 @@ public class DbBaseTransactions
     {
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Players/" + PlayerID + ".json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Players/" + PlayerID + ".json"));
 
         if (FirebaseDatabeseProcess.responseData == String.Empty)
         {
@@ -38,7 +43,7 @@ public class DbBaseTransactions
     {
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Friends/" + PlayerID + ".json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Friends/" + PlayerID + ".json"));
 
         return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(FirebaseDatabeseProcess.responseData);
 
@@ -92,7 +97,7 @@ public class DbBaseTransactions
 
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Values.json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Values.json"));
         var AllValues = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, PlayerValuesModel>>(FirebaseDatabeseProcess.responseData);
 
         var index = 0;
@@ -137,7 +142,7 @@ public class DbBaseTransactions
     {
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Values/" + PlayerID + ".json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Values/" + PlayerID + ".json"));
 
         if (FirebaseDatabeseProcess.responseData == String.Empty)
         {
@@ -155,7 +160,7 @@ public class DbBaseTransactions
 
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        Helpers.WaitCoroutine(firebase.GetData("https://scores-db.example/Values.json"));
+        Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Values.json"));
         var AllValues = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, PlayerValuesModel>>(FirebaseDatabeseProcess.responseData);
 
         var index = 0;
@@ -218,7 +223,7 @@ public class DbBaseTransactions
     public string GetFieldValue(string tableName, string ID, string fieldName)
     {
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        string url = "https://scores-db.example/" + tableName + "/" + ID + "/" + fieldName + ".json";
+        string url = DatabaseUrl + tableName + "/" + ID + "/" + fieldName + ".json";
         Helpers.WaitCoroutine(firebase.GetData(url));
 
         return FirebaseDatabeseProcess.responseData;
@@ -227,7 +232,7 @@ public class DbBaseTransactions
     public void AddUpdateField(string tableName, string ID, string fieldName, string value)
     {
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
-        string url = "https://scores-db.example/" + tableName + "/" + ID + "/" + fieldName + ".json";
+        string url = DatabaseUrl + tableName + "/" + ID + "/" + fieldName + ".json";
         Helpers.WaitCoroutine(firebase.PutRequest(url, Newtonsoft.Json.JsonConvert.SerializeObject(value ?? String.Empty)));
     }
 
@@ -237,7 +242,7 @@ public class DbBaseTransactions
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
 
-        string url = "https://scores-db.example/Players/" + ID + ".json";
+        string url = DatabaseUrl + "Players/" + ID + ".json";
 
         Helpers.WaitCoroutine(firebase.PutRequestWithModel(url, model));
     }
@@ -246,7 +251,7 @@ public class DbBaseTransactions
     {
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
 
-        string url = "https://scores-db.example/Players/" + ID + ".json";
+        string url = DatabaseUrl + "Players/" + ID + ".json";
 
         Helpers.WaitCoroutine(firebase.PutRequest(url, jsonDta));
     }
@@ -266,7 +271,7 @@ public class DbBaseTransactions
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
 
-        string url = "https://scores-db.example/Values/" + PlayerID + ".json";
+        string url = DatabaseUrl + "Values/" + PlayerID + ".json";
 
         Helpers.WaitCoroutine(firebase.PutRequestWithModel(url, model));
     }

@@ -25,13 +25,11 @@ public class FirebaseDatabeseProcess  {
     }
 
     /// <summary>
-    /// The form passed in is ignored; this always posts BestScore=2500.
+    /// Posts the given form.
     /// </summary>
     public IEnumerator PostRequest(string url, WWWForm form)
     {
-        WWWForm form2 = new WWWForm();
-        form2.AddField("BestScore", "2500");
-        UnityWebRequest uwr = UnityWebRequest.Post(url, form2);
+        UnityWebRequest uwr = UnityWebRequest.Post(url, form);
         yield return uwr.SendWebRequest();
 
         if (uwr.isNetworkError)
