@@ -1,8 +1,13 @@
 // The engine's part of a run: loads a scene's objects (Scenes.cs), plays frames, passes on taps and
 // button clicks, then prints the screen.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using EasyMobile;
+using Facebook.Unity;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -21,6 +26,8 @@ public static class Host
         {
             if (args[i] == "--db")
                 DbBaseTransactions.DatabaseUrl = args[i + 1].TrimEnd('/') + "/";
+            else if (args[i] == "--facebook")
+                FB.Account = (IDictionary<string, object>)Plain(JToken.Parse(File.ReadAllText(args[i + 1])));
             else
             {
                 Console.WriteLine("unknown option " + args[i]);
@@ -38,7 +45,15 @@ public static class Host
         PrintScreen();
     }
 
-    /// <summary>wait:SECONDS, click:Component.Method, tap, slider:N=VALUE or load:SCENE.</summary>
+    /// <summary>The account file as the Facebook SDK hands over JSON: objects, lists and values.</summary>
+    static object Plain(JToken token)
+    {
+        if (token is JObject o) return o.Properties().ToDictionary(p => p.Name, p => Plain(p.Value));
+        if (token is JArray a) return a.Select(Plain).ToList();
+        return ((JValue)token).Value;
+    }
+
+    /// <summary>wait:SECONDS, click:Component.Method, tap, slider:N=VALUE, alert:N or load:SCENE.</summary>
     public static void Step(string step)
     {
         string[] parts = step.Split(':', 2);
@@ -63,6 +78,9 @@ public static class Host
             case "slider":
                 string[] slider = arg.Split('=');
                 UnityEngine.Object.FindObjectsOfType<Slider>()[int.Parse(slider[0])].value = float.Parse(slider[1], CultureInfo.InvariantCulture);
+                break;
+            case "alert":
+                NativeUI.PressButton(int.Parse(arg));
                 break;
             case "load":
                 // One frame loads the scene at its end; the next starts its objects, as the
