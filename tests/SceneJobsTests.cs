@@ -158,9 +158,9 @@ public class SceneJobsTests
         for (int i = 0; i < 3; i++)
         {
             GameObject meteor = canvas.GetChild(i).gameObject;
-            string[] sum = meteor.transform.GetChild(0).GetComponent<Text>().text.Split('+', '-', 'x');
-            int a = int.Parse(sum[0]), b = int.Parse(sum[1]);
             string text = meteor.transform.GetChild(0).GetComponent<Text>().text;
+            string[] sum = text.Split('+', '-', 'x');
+            int a = int.Parse(sum[0]), b = int.Parse(sum[1]);
             int answer = text.Contains('+') ? a + b : text.Contains('-') ? a - b : a * b;
             Assert.Equal(answer.ToString(), meteor.name);
             Assert.Equal(answer, Spawner.result[Spawner.result.Count - 3 + i]);

@@ -54,7 +54,6 @@ namespace UnityEngine
         public static bool operator !=(Color p, Color q) => !(p == q);
         public override bool Equals(object o) => o is Color c && c == this;
         public override int GetHashCode() => (r, g, b, a).GetHashCode();
-        public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }
 
     public class Object
@@ -82,11 +81,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = $"from texture {texture.width}x{texture.height}" };
+            return new Sprite { texture = texture, name = $"from texture {texture.width}x{texture.height}" };
         }
     }
 
