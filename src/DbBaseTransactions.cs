@@ -45,7 +45,7 @@ public class DbBaseTransactions
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
         Helpers.WaitCoroutine(firebase.GetData(DatabaseUrl + "Friends/" + PlayerID + ".json"));
 
-        return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(FirebaseDatabeseProcess.responseData);
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(FirebaseDatabeseProcess.responseData) ?? new Dictionary<string, string>();
 
     }
 
@@ -104,11 +104,16 @@ public class DbBaseTransactions
 
         var allValuesTopTen = AllValues.Where(r => playerFriends.Select(p => p.Key).Contains(r.Key)).ToList();
 
-        allValuesTopTen.Add(AllValues.FirstOrDefault(r => r.Key == PlayerID));
+        var selfValues = AllValues.FirstOrDefault(r => r.Key == PlayerID);
+
+        if (selfValues.Key != null)
+        {
+            allValuesTopTen.Add(selfValues);
+        }
 
         var filteredInfoModel = GetAllPalyers().Where(r => allValuesTopTen.Select(x => x.Key).Contains(r.Value.ID));
 
-        foreach (var item in allValuesTopTen)
+        foreach (var item in allValuesTopTen.OrderByDescending(r => int.Parse(r.Value.BestScore)))
         {
 
             var selectedInfoModel = filteredInfoModel.FirstOrDefault(r => r.Key == item.Key).Value;
@@ -119,20 +124,25 @@ public class DbBaseTransactions
             {
                 ID = item.Key,
                 BestScore = item.Value.BestScore,
-                Name = selectedInfoModel.Name.Replace('"', ' '),
+                Name = selectedInfoModel?.Name.Replace('"', ' '),
                 Index = index,
-                Surname = selectedInfoModel.Surname,
+                Surname = selectedInfoModel?.Surname,
                 BlackHoleScore = item.Value.BlackHoleScore,
                 CalculatorScore = item.Value.CalculatorScore,
                 MemoryScore = item.Value.MemoryScore,
                 WheelScore = item.Value.WheelScore,
-                ProfilePicture = selectedInfoModel.ProfilePicture,
+                ProfilePicture = selectedInfoModel?.ProfilePicture,
                 Self = false,
             });
 
         }
 
-        allFriendScore.FirstOrDefault(r => r.ID == PlayerID).Self = true;
+        var selfModel = allFriendScore.FirstOrDefault(r => r.ID == PlayerID);
+
+        if (selfModel != null)
+        {
+            selfModel.Self = true;
+        }
 
         return allFriendScore.OrderByDescending(r => int.Parse(r.BestScore)).ToList();
 
@@ -192,14 +202,14 @@ public class DbBaseTransactions
             {
                 ID = item.Key,
                 BestScore = item.Value.BestScore,
-                Name = selectedInfoModel.Name.Replace('"', ' '),
+                Name = selectedInfoModel?.Name.Replace('"', ' '),
                 Index = index,
-                Surname = selectedInfoModel.Surname,
+                Surname = selectedInfoModel?.Surname,
                 BlackHoleScore = item.Value.BlackHoleScore,
                 CalculatorScore = item.Value.CalculatorScore,
                 MemoryScore = item.Value.MemoryScore,
                 WheelScore = item.Value.WheelScore,
-                ProfilePicture = selectedInfoModel.ProfilePicture,
+                ProfilePicture = selectedInfoModel?.ProfilePicture,
                 Self = false,
             });
 

@@ -69,7 +69,7 @@ public class FacebookManage : MonoBehaviour
 
     void LoginCallBack(ILoginResult result)
     {
-        if (result.Error == null)
+        if (result.Error == null && !result.Cancelled)
         {
             Debug.Log("FB has logged in.");
             ShowUI();
@@ -77,7 +77,7 @@ public class FacebookManage : MonoBehaviour
         }
         else
         {
-            Debug.Log("Error during login: " + result.Error);
+            Debug.Log("Error during login: " + (result.Cancelled ? "cancelled" : result.Error));
         }
     }
 
@@ -85,18 +85,21 @@ public class FacebookManage : MonoBehaviour
     {
         if (FB.IsLoggedIn)
         {
-            // The two Graph calls run independently, so FriendCallBack can run before PID is set;
-            // in that case no friends are stored.
+            // The friends are asked for in FieldCallBack, once PID is set.
             FB.API("me?fields=email,first_name,last_name", HttpMethod.GET, FieldCallBack);
-            FB.API("me/friends", HttpMethod.GET, FriendCallBack);
         }
     }
     void FieldCallBack(IGraphResult result)
     {
+        if (result.Error != null)
+        {
+            Debug.Log("Error during login: " + result.Error);
+            return;
+        }
         IDictionary<string, object> p = result.ResultDictionary;
-        // Every key is indexed directly, so a profile with no email throws here.
+        // The email is missing when the player declines its permission, and is then left empty.
         PID = p["id"].ToString();
-        PEmail = p["email"].ToString();
+        PEmail = p.ContainsKey("email") ? p["email"].ToString() : string.Empty;
         PFirstName = p["first_name"].ToString();
         PLastName = p["last_name"].ToString();
         photoURL = "https://graph.facebook.com/" + p["id"].ToString() + "/picture?type=small";
@@ -109,6 +112,7 @@ public class FacebookManage : MonoBehaviour
         }
 
         SaveUpdateDatabase.SavePlayerInfoToDatabase();
+        FB.API("me/friends", HttpMethod.GET, FriendCallBack);
         StartCoroutine(wait());
 
     }

@@ -26,9 +26,9 @@ public class GameOver : MonoBehaviour
         HoleScore.text = BlackHole.score + " BP";
         WheelScore.text = Wheel.score + " BP";
         CalculateScore.text = Calculator.score + " BP";
-        // The local best score is stored before any database work, whether or not a player is
+        // The local best score is raised before any database work, whether or not a player is
         // logged in.
-        PlayerPrefs.SetInt("BestScore", ButtonVisible.bestScore);
+        PlayerPrefs.SetInt("BestScore", Math.Max(PlayerPrefs.GetInt("BestScore"), ButtonVisible.bestScore));
 
         PP.gameObject.SetActive(true);
         DbBaseTransactions dbTrans = new DbBaseTransactions();
@@ -62,13 +62,13 @@ public class GameOver : MonoBehaviour
 
             PlayerInfoModel dbGetMulti = dbTrans.GetPalyer(PlayerPrefs.GetString("PlayerFacebookId"));
             Name.text = dbGetMulti.Name;
-            // This runs the download synchronously; yielding a WWW does not block inside
-            // WaitCoroutine, so the texture may not be loaded yet.
+            // This runs the download synchronously; WaitCoroutine steps the WWW until it is done.
             Helpers.WaitCoroutine(fetchProfilePic(dbGetMulti.ProfilePicture));
 
-            // Takes a fixed 50 by 50 region from the bottom-left corner, matching the small-sized
-            // profile image requested at login.
-            PP.sprite = Sprite.Create(www.texture, new Rect(0, 0, 50, 50), new Vector2(0.5f, 0.5f));
+            // Takes the whole texture: the small profile image requested at login, or the
+            // engine's placeholder when the download failed.
+            Texture2D picture = www.texture;
+            PP.sprite = Sprite.Create(picture, new Rect(0, 0, picture.width, picture.height), new Vector2(0.5f, 0.5f));
         }
 
 

@@ -238,6 +238,11 @@ public class Wheel : MonoBehaviour
     /// </summary>
     public void Success()
     {
+        // chooser is set by the first answer, so later taps on this board are ignored.
+        if (chooser != 0)
+        {
+            return;
+        }
         
         panel4.SetActive(false);
         panel5.SetActive(false);
@@ -252,6 +257,10 @@ public class Wheel : MonoBehaviour
     /// </summary>
     public void Fail1()
     {
+        if (chooser != 0)
+        {
+            return;
+        }
 
         panel3.SetActive(false);
         panel5.SetActive(false);
@@ -261,6 +270,10 @@ public class Wheel : MonoBehaviour
 
     public void Fail2()
     {
+        if (chooser != 0)
+        {
+            return;
+        }
         panel3.SetActive(false);
         panel4.SetActive(false);
         chooser = 3;

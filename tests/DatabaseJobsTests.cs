@@ -51,6 +51,11 @@ public class DatabaseJobsTests
         Assert.Equal("Ada", Text("Name"));
         Sprite pp = GameObject.Find("PP").GetComponent<Image>().sprite;
         Assert.Equal((1080, 1920), (pp.texture.width, pp.texture.height));
+
+        db.AddUpdateField("Players", "7", "ProfilePicture", picture + ".missing");
+        Host.Step("load:GameOver");
+        pp = GameObject.Find("PP").GetComponent<Image>().sprite;
+        Assert.Equal((8, 8), (pp.texture.width, pp.texture.height));
     }
 
     [Fact]
@@ -72,8 +77,9 @@ public class DatabaseJobsTests
     public void LeaderBoardsRankTheTopTenTheFriendsAndSelf()
     {
         for (int i = 1; i <= 12; i++) Player("p" + i, "Name" + i, (13 - i) * 10);
-        db.AddUpdateField("Friends", "p12", "p3", "");
-        db.AddUpdateField("Friends", "p12", "p5", "");
+        db.AddUpdateField("Friends", "p4", "p5", "");
+        db.AddUpdateField("Friends", "p4", "p3", "");
+        db.AddUpdateField("Friends", "p13", "p3", "");
 
         var board = db.GetLeaderBoard("p12");
         Assert.Equal(Enumerable.Range(1, 10).Select(i => "p" + i).Append("p12"), board.Select(r => r.ID));
@@ -81,10 +87,12 @@ public class DatabaseJobsTests
         Assert.Equal(new[] { "p12" }, board.Where(r => r.Self).Select(r => r.ID));
         Assert.Equal("Name1", board[0].Name);
 
-        var friends = db.GetAllFriendsValueBoard("p12");
-        Assert.Equal(new[] { "p3", "p5", "p12" }, friends.Select(r => r.ID));
-        Assert.Equal(new[] { "100", "80", "10" }, friends.Select(r => r.BestScore));
-        Assert.True(friends.Last().Self);
+        var friends = db.GetAllFriendsValueBoard("p4");
+        Assert.Equal(new[] { "p3", "p4", "p5" }, friends.Select(r => r.ID));
+        Assert.Equal(new[] { "100", "90", "80" }, friends.Select(r => r.BestScore));
+        Assert.Equal(new[] { 1, 2, 3 }, friends.Select(r => r.Index));
+        Assert.Equal(new[] { "p4" }, friends.Where(r => r.Self).Select(r => r.ID));
+        Assert.Equal(new[] { "p3" }, db.GetAllFriendsValueBoard("p13").Select(r => r.ID));
     }
 
     [Fact]
@@ -109,6 +117,7 @@ public class DatabaseJobsTests
         Assert.Equal(new[] { "n2", "n3" }, db.GetAllFriendsID("n1").Keys);
         Assert.Equal(new[] { "Bo", "Cy" }, db.GetAllFriendsInfo("n1").Select(p => p.Name));
         Assert.Equal(new[] { "200", null }, db.GetAllFriendsValue("n1").Select(v => v?.BrainMoney));
+        Assert.Empty(db.GetAllFriendsValue("n2"));
 
         (FacebookManage.PID, FacebookManage.PEmail, FacebookManage.PFirstName, FacebookManage.PLastName, FacebookManage.photoURL) = ("n4", "d@e.example", "Di", "Eve", "file:///p");
         SaveUpdateDatabase.SavePlayerInfoToDatabase();

@@ -57,9 +57,20 @@ public class PlayerServicesJobsTests
     {
         FB.Account = null;
         string log = LogIn() + Run.Capture(() => Host.Step("wait:1.5"));
-        Assert.Contains("Error during login: ", log);
+        Assert.Contains("Error during login: cancelled", log);
+        Assert.NotNull(GameObject.Find("SettingPanel/FbConnectButton"));
         Assert.Empty(db.GetAllPalyers() ?? new Dictionary<string, PlayerInfoModel>());
         Assert.Equal("", PlayerPrefs.GetString("PlayerFacebookId"));
+    }
+
+    [Fact]
+    public void LoginWithoutEmailStillStoresThePlayer()
+    {
+        FB.Account.Remove("email");
+        LogIn();
+        Host.Step("wait:1.2");
+        Assert.Equal("7", PlayerPrefs.GetString("PlayerFacebookId"));
+        Assert.Equal(("Ada", ""), (db.GetPalyer("7").Name, db.GetPalyer("7").Email));
     }
 
     [Fact]

@@ -117,6 +117,7 @@ public class SceneJobsTests
 
         GameObject board = Find("Wheel");
         Host.Step("click:Wheel.Success");
+        Host.Step("click:Wheel.Success");
         Host.Step("wait:1");
         Assert.Equal((1, 1), (Wheel.score, ButtonVisible.bestScore));
         Assert.NotNull(Find("Check"));

@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK (Facebook.Unity), a sign-in service that is not rebuilt: it logs in
 // as the account that the host hands it in FB.Account, answers the Graph calls from that account,
-// and prints what would be posted. With no account, login answers with an error, as a refused
-// login does. Callbacks come at once, in the order of the calls.
+// and prints what would be posted. With no account, login answers as a cancelled login dialog does:
+// Cancelled, with no error. Callbacks come at once, in the order of the calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +19,7 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
+        bool Cancelled { get; }
         IDictionary<string, object> ResultDictionary { get; }
     }
 
@@ -33,6 +34,7 @@ namespace Facebook.Unity
     class Result : ILoginResult, IGraphResult, IShareResult, IAppRequestResult
     {
         public string Error { get; set; }
+        public bool Cancelled { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
     }
 
@@ -56,7 +58,7 @@ namespace Facebook.Unity
         {
             IsLoggedIn = Account != null;
             Console.WriteLine("[facebook] login asked for " + string.Join(", ", permissions) + (IsLoggedIn ? ": " + Account["id"] : ": refused"));
-            callback?.Invoke(new Result { Error = IsLoggedIn ? null : "User cancelled login" });
+            callback?.Invoke(new Result { Cancelled = !IsLoggedIn });
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)

@@ -26,7 +26,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             Uri uri = new Uri(url);
-            download = uri.IsFile ? File.ReadAllBytesAsync(uri.LocalPath) : client.GetByteArrayAsync(uri);
+            download = uri.IsFile ? Task.Run(() => File.ReadAllBytes(uri.LocalPath)) : client.GetByteArrayAsync(uri);
         }
 
         public override bool keepWaiting => !download.IsCompleted;

@@ -84,6 +84,8 @@ namespace UnityEngine
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
+            if (rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
+                throw new ArgumentException($"Could not create sprite ({rect.x}, {rect.y}, {rect.width}, {rect.height}) from a {texture.width}x{texture.height} texture.");
             return new Sprite { texture = texture, name = $"from texture {texture.width}x{texture.height}" };
         }
     }
