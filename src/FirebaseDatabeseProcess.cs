@@ -48,8 +48,8 @@ public class FirebaseDatabeseProcess  {
         // rather than form-encoded.
         UnityWebRequest uwr = new UnityWebRequest(url, "POST");
         byte[] jsonToSend = new UTF8Encoding().GetBytes(json);
-        uwr.uploadHandler = (UploadHandler)new UploadHandlerRaw(jsonToSend);
-        uwr.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+        uwr.uploadHandler = new UploadHandlerRaw(jsonToSend);
+        uwr.downloadHandler = new DownloadHandlerBuffer();
         uwr.SetRequestHeader("Content-Type", "application/json");
 
         yield return uwr.SendWebRequest();
@@ -90,8 +90,8 @@ public class FirebaseDatabeseProcess  {
         // Put already attaches the bytes; the handlers are then replaced with a raw upload and a
         // buffered download so the response text can be read.
         UnityWebRequest uwr = UnityWebRequest.Put(url, jsonToSend);
-        uwr.uploadHandler = (UploadHandler)new UploadHandlerRaw(jsonToSend);
-        uwr.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+        uwr.uploadHandler = new UploadHandlerRaw(jsonToSend);
+        uwr.downloadHandler = new DownloadHandlerBuffer();
         yield return uwr.SendWebRequest();
 
         if (uwr.isNetworkError)
@@ -109,8 +109,8 @@ public class FirebaseDatabeseProcess  {
         // The model is serialised with Newtonsoft.Json before it is sent as the PUT body.
         byte[] jsonToSend = new UTF8Encoding().GetBytes(JsonConvert.SerializeObject(model));
         UnityWebRequest uwr = UnityWebRequest.Put(url, jsonToSend);
-        uwr.uploadHandler = (UploadHandler)new UploadHandlerRaw(jsonToSend);
-        uwr.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+        uwr.uploadHandler = new UploadHandlerRaw(jsonToSend);
+        uwr.downloadHandler = new DownloadHandlerBuffer();
         yield return uwr.SendWebRequest();
 
         if (uwr.isNetworkError)
