@@ -31,8 +31,6 @@ public class GameOver : MonoBehaviour
         PlayerPrefs.SetInt("BestScore", Math.Max(PlayerPrefs.GetInt("BestScore"), ButtonVisible.bestScore));
 
         PP.gameObject.SetActive(true);
-        DbBaseTransactions dbTrans = new DbBaseTransactions();
-
         DbBaseTransactions dbs = new DbBaseTransactions();
         if (PlayerPrefs.GetString("PlayerFacebookId") != string.Empty)
         {
@@ -60,10 +58,10 @@ public class GameOver : MonoBehaviour
                 dbs.AddUpdateField("Values", PlayerPrefs.GetString("PlayerFacebookId"), "WheelScore", Wheel.score.ToString());
             }
 
-            PlayerInfoModel dbGetMulti = dbTrans.GetPalyer(PlayerPrefs.GetString("PlayerFacebookId"));
-            Name.text = dbGetMulti.Name;
+            PlayerInfoModel player = dbs.GetPalyer(PlayerPrefs.GetString("PlayerFacebookId"));
+            Name.text = player.Name;
             // This runs the download synchronously; WaitCoroutine steps the WWW until it is done.
-            Helpers.WaitCoroutine(fetchProfilePic(dbGetMulti.ProfilePicture));
+            Helpers.WaitCoroutine(fetchProfilePic(player.ProfilePicture));
 
             // Takes the whole texture: the small profile image requested at login, or the
             // engine's placeholder when the download failed.
