@@ -40,11 +40,11 @@ public class Wheel : MonoBehaviour
         checkFlagx = false;
         flag = false;
        
-        // answer (0..9) and difference (1..2) define the sequence. The local chooser (1..4) picks
-        // the slot to alter and is separate from the field with the same name.
+        // answer (0..9) and difference (1..2) define the sequence. slot (1..4) picks the slot to
+        // alter.
         int answer = UnityEngine.Random.Range(0, 10);
         int difference = UnityEngine.Random.Range(1, 3);
-        int chooser = UnityEngine.Random.Range(1, 5);
+        int slot = UnityEngine.Random.Range(1, 5);
         for (int i = 0; i < 5; ++i)
         {
             GameObject girdi1 = panel1.transform.GetChild(i).gameObject;
@@ -59,9 +59,9 @@ public class Wheel : MonoBehaviour
             girdi4.GetComponent<Image>().sprite = Sprites2[answer % 9];
             answer += difference;
         }
-        GameObject rewardImage = panel3.transform.GetChild(chooser).gameObject;
-        GameObject rewardImage2 = panel4.transform.GetChild(chooser).gameObject;
-        GameObject rewardImage3 = panel5.transform.GetChild(chooser).gameObject;
+        GameObject rewardImage = panel3.transform.GetChild(slot).gameObject;
+        GameObject rewardImage2 = panel4.transform.GetChild(slot).gameObject;
+        GameObject rewardImage3 = panel5.transform.GetChild(slot).gameObject;
         // panel3 keeps the true sprite in the chosen slot. panel4 and panel5 each get a random
         // sprite from Sprites2[0..9], redrawn until it differs. Sprites2 needs 10 entries and at
         // least two distinct sprites, or this loop never ends.
@@ -247,7 +247,7 @@ public class Wheel : MonoBehaviour
         panel4.SetActive(false);
         panel5.SetActive(false);
         chooser = 1;
-        StartCoroutine(Example(true));
+        StartCoroutine(ShowAnswer(true));
        
         Debug.Log("successss");
     }
@@ -265,7 +265,7 @@ public class Wheel : MonoBehaviour
         panel3.SetActive(false);
         panel5.SetActive(false);
         chooser = 2;
-        StartCoroutine(Example(false));
+        StartCoroutine(ShowAnswer(false));
     }
 
     public void Fail2()
@@ -277,7 +277,7 @@ public class Wheel : MonoBehaviour
         panel3.SetActive(false);
         panel4.SetActive(false);
         chooser = 3;
-        StartCoroutine(Example(false));
+        StartCoroutine(ShowAnswer(false));
     }
     private void Replace(GameObject panel)
     {
@@ -291,7 +291,7 @@ public class Wheel : MonoBehaviour
     }
 
 
-    IEnumerator Example(bool a)
+    IEnumerator ShowAnswer(bool isCorrect)
     {
         // The wheel starts rolling 0.3 s after the answer and feedback follows 0.6 s later. The
         // next round loads 0.3 s after that, 1.2 s in all.
@@ -299,7 +299,7 @@ public class Wheel : MonoBehaviour
         flag = true;
         yield return new WaitForSeconds(0.6f);
 
-        if (a == true)
+        if (isCorrect == true)
         {
             checkFlag = true;
             chooser = 1;
@@ -352,7 +352,7 @@ public class Wheel : MonoBehaviour
                 SceneManager.LoadScene("Wheel");
             }
         }
-        else if (a == false)
+        else if (isCorrect == false)
         {
             loose.Play();
             wrong++;
