@@ -38,7 +38,7 @@ public class Spawner : MonoBehaviour
             
             Vector3 SpawnPosition = new Vector3(UnityEngine.Random.Range(-SpawnValues.x, +SpawnValues.x), UnityEngine.Random.Range(-SpawnValues.y, +SpawnValues.y), 1);
             GameObject createImage = (GameObject)Instantiate(Meteors, SpawnPosition + transform.TransformPoint(0, 0, 0), gameObject.transform.rotation);
-            var x = createImage.transform.GetChild(0).gameObject;
+            var label = createImage.transform.GetChild(0).gameObject;
             // The int overload of Random.Range excludes its upper bound, so this gives 1 to 3, one
             // value per operator.
             operatorSign = UnityEngine.Random.Range(1, 4);
@@ -46,7 +46,7 @@ public class Spawner : MonoBehaviour
                 // Both operands are 1..99, so sums run from 2 to 198.
                 sayi1 = UnityEngine.Random.Range(1, 100);
                 sayi2 = UnityEngine.Random.Range(1, 100);
-                x.GetComponent<Text>().text = sayi1.ToString() + "+" + sayi2.ToString();
+                label.GetComponent<Text>().text = sayi1.ToString() + "+" + sayi2.ToString();
                 result.Add(sayi1+sayi2);
                 // The object's name holds the answer as text, the same value that was added to
                 // result.
@@ -57,7 +57,7 @@ public class Spawner : MonoBehaviour
                 // The second operand is below the first, so the difference is at least 1. When
                 // sayi1 is 1 the range is empty and Range returns 1, giving 1 - 1 = 0.
                 sayi2 = UnityEngine.Random.Range(1, sayi1);
-                x.GetComponent<Text>().text = sayi1.ToString() + "-" + sayi2.ToString();
+                label.GetComponent<Text>().text = sayi1.ToString() + "-" + sayi2.ToString();
                 result.Add(sayi1 - sayi2);
                 createImage.name = (sayi1 - sayi2).ToString();
             }
@@ -66,7 +66,7 @@ public class Spawner : MonoBehaviour
                 // 1..9 times 1..19 gives products up to 171.
                 sayi1 = UnityEngine.Random.Range(1, 10);
                 sayi2 = UnityEngine.Random.Range(1, 20);
-                x.GetComponent<Text>().text = sayi1.ToString() + "x" + sayi2.ToString();
+                label.GetComponent<Text>().text = sayi1.ToString() + "x" + sayi2.ToString();
                 result.Add(sayi1 * sayi2);
                 createImage.name = (sayi1 * sayi2).ToString();
             }

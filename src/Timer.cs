@@ -120,7 +120,7 @@ public class Timer : MonoBehaviour
             oyun.enabled = true;
             // Once time has run out this starts a new coroutine every frame, and each one moves
             // the panel down one step.
-            StartCoroutine(Example());
+            StartCoroutine(LowerRewardedPanel());
             flagStart = false;
         }
 
@@ -146,7 +146,7 @@ public class Timer : MonoBehaviour
         }
     }
 
-    IEnumerator Example()
+    IEnumerator LowerRewardedPanel()
     {
 
 
