@@ -76,9 +76,9 @@ public class DbBaseTransactions
     {
         List<PlayerValuesModel> allFriendsValue = new List<PlayerValuesModel>();
 
-        Dictionary<string, string> Players = GetAllFriendsID(PlayerID);
+        Dictionary<string, string> friends = GetAllFriendsID(PlayerID);
 
-        foreach (KeyValuePair<string, string> item in Players)
+        foreach (KeyValuePair<string, string> item in friends)
         {
             allFriendsValue.Add(GetPalyersValue(item.Key));
         }
@@ -102,18 +102,18 @@ public class DbBaseTransactions
 
         var index = 0;
 
-        var allValuesTopTen = AllValues.Where(r => playerFriends.Select(p => p.Key).Contains(r.Key)).ToList();
+        var boardValues = AllValues.Where(r => playerFriends.Select(p => p.Key).Contains(r.Key)).ToList();
 
         var selfValues = AllValues.FirstOrDefault(r => r.Key == PlayerID);
 
         if (selfValues.Key != null)
         {
-            allValuesTopTen.Add(selfValues);
+            boardValues.Add(selfValues);
         }
 
-        var filteredInfoModel = GetAllPalyers().Where(r => allValuesTopTen.Select(x => x.Key).Contains(r.Value.ID));
+        var filteredInfoModel = GetAllPalyers().Where(r => boardValues.Select(x => x.Key).Contains(r.Value.ID));
 
-        foreach (var item in allValuesTopTen.OrderByDescending(r => int.Parse(r.Value.BestScore)))
+        foreach (var item in boardValues.OrderByDescending(r => int.Parse(r.Value.BestScore)))
         {
 
             var selectedInfoModel = filteredInfoModel.FirstOrDefault(r => r.Key == item.Key).Value;
@@ -166,7 +166,7 @@ public class DbBaseTransactions
     public List<PlayerScoreAndInfo> GetLeaderBoard(string playerID)
     {
 
-        List<PlayerScoreAndInfo> allFriendScore = new List<PlayerScoreAndInfo>();
+        List<PlayerScoreAndInfo> leaderBoard = new List<PlayerScoreAndInfo>();
 
 
         FirebaseDatabeseProcess firebase = new FirebaseDatabeseProcess();
@@ -180,11 +180,11 @@ public class DbBaseTransactions
 
         if (!allValuesTopTen.Any(r => r.Key == playerID))
         {
-            var selfModelCollectionAtTop = allValues.Where(r => r.Key == playerID).FirstOrDefault();
+            var selfValues = allValues.Where(r => r.Key == playerID).FirstOrDefault();
 
-            if (selfModelCollectionAtTop.Key != null)
+            if (selfValues.Key != null)
             {
-                allValuesTopTen.Add(selfModelCollectionAtTop);
+                allValuesTopTen.Add(selfValues);
             }
         }
 
@@ -198,7 +198,7 @@ public class DbBaseTransactions
 
             index++;
 
-            allFriendScore.Add(new PlayerScoreAndInfo
+            leaderBoard.Add(new PlayerScoreAndInfo
             {
                 ID = item.Key,
                 BestScore = item.Value.BestScore,
@@ -215,11 +215,11 @@ public class DbBaseTransactions
 
         }
 
-        var selfModel = allFriendScore.FirstOrDefault(r => r.ID == playerID);
+        var selfModel = leaderBoard.FirstOrDefault(r => r.ID == playerID);
 
         if (selfModel == null)
         {
-            return allFriendScore.OrderByDescending(r => int.Parse(r.BestScore)).ToList();
+            return leaderBoard.OrderByDescending(r => int.Parse(r.BestScore)).ToList();
         }
 
         selfModel.Index = allValues.FindIndex(r => r.Key == playerID) + 1;
@@ -227,7 +227,7 @@ public class DbBaseTransactions
 
 
 
-        return allFriendScore.OrderByDescending(r => int.Parse(r.BestScore)).ToList();
+        return leaderBoard.OrderByDescending(r => int.Parse(r.BestScore)).ToList();
     }
 
     public string GetFieldValue(string tableName, string ID, string fieldName)
