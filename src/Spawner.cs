@@ -37,8 +37,8 @@ public class Spawner : MonoBehaviour
         {
             
             Vector3 SpawnPosition = new Vector3(UnityEngine.Random.Range(-SpawnValues.x, +SpawnValues.x), UnityEngine.Random.Range(-SpawnValues.y, +SpawnValues.y), 1);
-            GameObject createImage = (GameObject)Instantiate(Meteors, SpawnPosition + transform.TransformPoint(0, 0, 0), gameObject.transform.rotation);
-            var label = createImage.transform.GetChild(0).gameObject;
+            GameObject meteor = (GameObject)Instantiate(Meteors, SpawnPosition + transform.TransformPoint(0, 0, 0), gameObject.transform.rotation);
+            var label = meteor.transform.GetChild(0).gameObject;
             // The int overload of Random.Range excludes its upper bound, so this gives 1 to 3, one
             // value per operator.
             operatorSign = UnityEngine.Random.Range(1, 4);
@@ -50,7 +50,7 @@ public class Spawner : MonoBehaviour
                 result.Add(sayi1+sayi2);
                 // The object's name holds the answer as text, the same value that was added to
                 // result.
-                createImage.name = (sayi1 + sayi2).ToString();
+                meteor.name = (sayi1 + sayi2).ToString();
             }
             else if (operatorSign == 2) {
                 sayi1 = UnityEngine.Random.Range(1, 100);
@@ -59,7 +59,7 @@ public class Spawner : MonoBehaviour
                 sayi2 = UnityEngine.Random.Range(1, sayi1);
                 label.GetComponent<Text>().text = sayi1.ToString() + "-" + sayi2.ToString();
                 result.Add(sayi1 - sayi2);
-                createImage.name = (sayi1 - sayi2).ToString();
+                meteor.name = (sayi1 - sayi2).ToString();
             }
             else if(operatorSign == 3)
             {
@@ -68,11 +68,11 @@ public class Spawner : MonoBehaviour
                 sayi2 = UnityEngine.Random.Range(1, 20);
                 label.GetComponent<Text>().text = sayi1.ToString() + "x" + sayi2.ToString();
                 result.Add(sayi1 * sayi2);
-                createImage.name = (sayi1 * sayi2).ToString();
+                meteor.name = (sayi1 * sayi2).ToString();
             }
             // With worldPositionStays false, the instance keeps its transform values as local
             // ones, so the spawn position becomes an offset from the canvas.
-            createImage.transform.SetParent(canvas.transform, false);
+            meteor.transform.SetParent(canvas.transform, false);
 
 
 
