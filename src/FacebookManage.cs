@@ -123,7 +123,7 @@ public class FacebookManage : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(1);
-        PlayerPrefs.SetString("PlayerFacebookId", PID.ToString());
+        PlayerPrefs.SetString("PlayerFacebookId", PID);
         SceneManager.LoadScene("Menu");
 
     }
